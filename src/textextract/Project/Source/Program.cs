@@ -14,7 +14,6 @@ using Microsoft.Win32;
 using Ai.Control;
 using MetroFramework;
 using MetroFramework.Forms;
-using MetroFramework.Components;
 using MetroFramework.Controls;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
@@ -1069,6 +1068,18 @@ namespace PDF2TextConverter
         }
 
         #endregion
+
+        [STAThread]
+        static void Main(string[] args)
+        //Command line with arguments, main window without...
+        {
+            if (args.Length > 0) ConsoleMethods.CommandLineParser(args);
+            else
+            {
+                Application.EnableVisualStyles();
+                Application.Run(new Program());
+            }
+        }
 
         public Program()
         //Constructor of form...
