@@ -17,13 +17,13 @@ namespace PDF2TextConverter
                             DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
 
             // If it is needed creation of directory for log-files
-            if (!Directory.Exists(Path.GetDirectoryName(Application.ExecutablePath) + @"\Log files"))
+            if (!Directory.Exists(Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "Log files"))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(Application.ExecutablePath) + @"\Log files");
+                Directory.CreateDirectory(Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "Log files");
             }
 
             // Creation of log-file
-            StreamWriter sw = new StreamWriter(Path.GetDirectoryName(Application.ExecutablePath) + @"\Log files\SessionLog(" + SessionName + ").LOG");
+            StreamWriter sw = new StreamWriter(Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "Log files" + Path.DirectorySeparatorChar + "SessionLog(" + SessionName + ").LOG");
 
             // Writing of general log-information about application and session
             sw.WriteLine("PDF2Text Pilot, (c) Example Vendor. Visit us at http://www.pdf-tools.example and http://www.vendor.example/");

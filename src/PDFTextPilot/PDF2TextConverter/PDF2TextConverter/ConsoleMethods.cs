@@ -109,7 +109,7 @@ namespace PDF2TextConverter
 
 
                 List<string> Destination = new List<string>();
-                string strPathDirectory = DestList[0] + "\\";
+                string strPathDirectory = DestList[0] + Path.DirectorySeparatorChar;
                 PDFMosaic.PDFDocument PDFDocument;
                 FileInfo FileInfo;
 
@@ -402,7 +402,7 @@ namespace PDF2TextConverter
                 RemoveDuplicates(ref SourceFiles);
 
                 List<string> Destination = new List<string>();
-                string strPathDirectory = DestinationFolderName + "\\";
+                string strPathDirectory = DestinationFolderName + Path.DirectorySeparatorChar;
 
 
                 Destination.Clear();

@@ -1258,7 +1258,7 @@ namespace PDF2TextConverter
         public static bool CheckDirectoryAccess(string directory)
         {
             bool returnStatus;
-            string testFileName = directory + @"\" + "check_access.txt";
+            string testFileName = directory + Path.DirectorySeparatorChar + "check_access.txt";
             if (Directory.Exists(directory))
             {
                 try
