@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -19,6 +20,7 @@ namespace PDF2TextConverter.Tests
                 Assert.NotNull(((Button)Window.Controls["AddSourceFilesButton"]).Image);
                 Assert.Equal("Select files or folder to start converting PDF file to text files...", Window.Controls["panelEx1"].Text);
                 Assert.NotNull(Window.Controls["DestinationFilesListView"]);
+                Assert.All(Window.Controls.Cast<Control>(), c => Assert.True(Window.ClientRectangle.Contains(c.Bounds), c.Name));
             }
         }
 

@@ -69,7 +69,7 @@ namespace PDF2TextConverter
 
         public static List<string> SourceFiles = new List<string>();
         public static List<string> SourceFilesPasswords = new List<string>();
-        public static string DestinationPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\";
+        public static string DestinationPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + Path.DirectorySeparatorChar;
         public static string CurrentProcessingFile;
         public static int CurrentProcessingItem;
         public static int CurrentProcessingTotalItems;
@@ -353,6 +353,7 @@ namespace PDF2TextConverter
                 SourceFilesListView.Items[IndexOfSelectedItem].Selected = false;
             }
             SourceFilesListView.Select();
+            SourceFilesListView_ItemSelectionChanged(who, e);
         }
 
         public void MoveDownButton_Click(Object who, System.EventArgs e)
@@ -374,6 +375,7 @@ namespace PDF2TextConverter
 
             }
             SourceFilesListView.Select();
+            SourceFilesListView_ItemSelectionChanged(who, e);
         }
 
         public void RemoveButton_Click(Object who, System.EventArgs e)
@@ -414,9 +416,9 @@ namespace PDF2TextConverter
             if (dialogResult == DialogResult.OK)
             {
                 DestinationPath = BrowseFolderDialog.SelectedPath;
-                if (DestinationPath[DestinationPath.Length - 1] != '\\')
+                if (DestinationPath[DestinationPath.Length - 1] != Path.DirectorySeparatorChar)
                 {
-                    DestinationPath += "\\";
+                    DestinationPath += Path.DirectorySeparatorChar;
                 }
                 DestinationPathTextBox.Text = DestinationPath;
             }
@@ -426,7 +428,7 @@ namespace PDF2TextConverter
         {
             if (Directory.Exists(DestinationPath))
             {
-                Process.Start(DestinationPath);
+                OpenWithShell(DestinationPath);
             }
         }
 
@@ -637,7 +639,7 @@ namespace PDF2TextConverter
             this.AllToOneCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.AllToOneCheckBox.Enabled = false;
             this.AllToOneCheckBox.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.AllToOneCheckBox.Location = new System.Drawing.Point(940, 1135);
+            this.AllToOneCheckBox.Location = new System.Drawing.Point(330, 553);
             this.AllToOneCheckBox.Name = "AllToOneCheckBox";
             this.AllToOneCheckBox.Size = new System.Drawing.Size(78, 20);
             this.AllToOneCheckBox.TabIndex = 9;
@@ -874,7 +876,7 @@ namespace PDF2TextConverter
             // 
             this.MainFormToolStripStatusLabel.Location = new System.Drawing.Point(20, 537);
             this.MainFormToolStripStatusLabel.Name = "MainFormToolStripStatusLabel";
-            this.MainFormToolStripStatusLabel.Size = new System.Drawing.Size(477, 13);
+            this.MainFormToolStripStatusLabel.Size = new System.Drawing.Size(477, 16);
             this.MainFormToolStripStatusLabel.TabIndex = 35;
             this.MainFormToolStripStatusLabel.Text = "Ready";
             this.MainFormToolStripStatusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -921,9 +923,9 @@ namespace PDF2TextConverter
             this.StopButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.StopButton.Image = ((System.Drawing.Image)(resources.GetObject("StopButton.Image")));
             this.StopButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.StopButton.Location = new System.Drawing.Point(940, 1163);
+            this.StopButton.Location = new System.Drawing.Point(444, 553);
             this.StopButton.Name = "StopButton";
-            this.StopButton.Size = new System.Drawing.Size(79, 19);
+            this.StopButton.Size = new System.Drawing.Size(79, 23);
             this.StopButton.TabIndex = 1;
             this.StopButton.Text = "Abort!";
             this.StopButton.Visible = false;
@@ -980,27 +982,28 @@ namespace PDF2TextConverter
 
         public void ContentsMenuItem_Click(Object who, EventArgs e)
         {
-            if (File.Exists(Application.StartupPath + @"\" + "Help.chm")) Process.Start(Application.StartupPath + @"\" + "Help.chm");
+            if (File.Exists(Application.StartupPath + Path.DirectorySeparatorChar + "Help.chm")) OpenWithShell(Application.StartupPath + Path.DirectorySeparatorChar + "Help.chm");
             else
             {
-                ShowWarning("Cannot find help file: \n" + Application.StartupPath + @"\" + "Help.chm");
+                ShowWarning("Cannot find help file: \n" + Application.StartupPath + Path.DirectorySeparatorChar + "Help.chm");
             }
         }
 
         public void ExitMenuItem_Click(Object who, EventArgs e)
         {
-            Application.Exit();
+            this.Close();
         }
 
         public void MainFormToolStripLogoLabel_Click(Object who, EventArgs e)
         {
-            Process.Start("http://www.freewelvitor.com/");
+            OpenWithShell("http://www.freewelvitor.com/");
         }
 
         public void MainForm_Load(Object who, EventArgs e)
         {
             if (!((global::PDF2TextConverter.Properties.Settings.Default.LastFormLocation.X == -1) || (global::PDF2TextConverter.Properties.Settings.Default.LastFormLocation.Y == -1)))
             {
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = new System.Drawing.Point(global::PDF2TextConverter.Properties.Settings.Default.LastFormLocation.X, global::PDF2TextConverter.Properties.Settings.Default.LastFormLocation.Y);
             }
 
@@ -1196,11 +1199,20 @@ namespace PDF2TextConverter
             HelpMenuItem.DropDownItems.Add(AboutMenuItem);
             HelpMenuItem.DropDownItems.Add(RegistrationMenuItem);
 
+            MenuStrip MainMenu = new MenuStrip();
+            MainMenu.Items.Add(FileMenuItem);
+            MainMenu.Items.Add(HelpMenuItem);
+            this.MainMenuStrip = MainMenu;
+            this.Controls.Add(MainMenu);
+
             #endregion
 
             MoveUpButton.Click += new EventHandler(this.MoveUpButton_Click);
             MoveDownButton.Click += new EventHandler(this.MoveDownButton_Click);
             RemoveButton.Click += new EventHandler(this.RemoveButton_Click);
+            StopButton.Click += new EventHandler(this.StopButton_Click);
+            this.AllowDrop = true;
+            this.SourceFilesListView.AllowDrop = true;
             this.DragEnter += new DragEventHandler(Form_DragEnter);
             this.DragDrop += new DragEventHandler(this.Form_DragDrop);
 
@@ -1285,6 +1297,13 @@ namespace PDF2TextConverter
                 returnStatus = false;
 
             return returnStatus;
+        }
+
+        //Opens a file, folder or link as the desktop does (under Mono through xdg-open)...
+        public static void OpenWithShell(string FileName)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + FileName + "\"");
+            else Process.Start(FileName);
         }
 
         //Removes duplicates of elements inside List<string>...
@@ -1476,7 +1495,7 @@ namespace PDF2TextConverter
                 {
                     CurrentIndex = SourceFilesListView.SelectedIndices[i];
 
-                    if (File.Exists(SourceFilesListView.Items[CurrentIndex].Text)) Process.Start(SourceFilesListView.Items[CurrentIndex].Text);
+                    if (File.Exists(SourceFilesListView.Items[CurrentIndex].Text)) OpenWithShell(SourceFilesListView.Items[CurrentIndex].Text);
                 }
             }
             #endregion
@@ -1493,7 +1512,7 @@ namespace PDF2TextConverter
         {
             if (File.Exists(SourceFilesListView.SelectedItems[0].Text) && SourceFilesListView.SelectedItems[0].BackColor != Color.Yellow && SourceFilesListView.SelectedItems[0].BackColor != Color.LightPink)
             {
-                Process.Start(SourceFilesListView.SelectedItems[0].Text);
+                OpenWithShell(SourceFilesListView.SelectedItems[0].Text);
             }
             else
             {
@@ -1530,7 +1549,7 @@ namespace PDF2TextConverter
 
         public void DestinationFilesListView_MouseDoubleClick(Object who, EventArgs e)
         {
-            if (File.Exists(DestinationFilesListView.SelectedItems[0].Text)) Process.Start(DestinationFilesListView.SelectedItems[0].Text);
+            if (File.Exists(DestinationFilesListView.SelectedItems[0].Text)) OpenWithShell(DestinationFilesListView.SelectedItems[0].Text);
         }
 
         public void DestinationFilesLabel_MouseDown(Object who, MouseEventArgs e)
