@@ -380,6 +380,19 @@ namespace PDF2TextConverter.Tests
         }
 
         [Fact]
+        public void ProgressCountsTheFileBeingConverted()
+        {
+            List<string> Converted = new List<string>();
+            Label Status = TestFiles.Find<Label>(Window, "MainFormToolStripStatusLabel");
+
+            Window.ConvertFiles(new List<string> { A, B }, new List<string> { "", "" }, false, Out + Path.DirectorySeparatorChar, Converted);
+            Assert.Equal("Processing:(2/2) File:b.pdf", Status.Text);
+
+            Window.ConvertFiles(new List<string> { B, A }, new List<string> { "", "" }, true, Out + Path.DirectorySeparatorChar, Converted);
+            Assert.Equal("Processing:(2/2) File:a.pdf", Status.Text);
+        }
+
+        [Fact]
         public void ConvertFilesStopsOnAbortAndOnUnwritableFolder()
         {
             List<string> Converted = new List<string>();

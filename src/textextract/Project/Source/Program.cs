@@ -1352,7 +1352,7 @@ namespace PDF2TextConverter
                         }
 
                         CurrentProcessingFile = Source[i];
-                        CurrentProcessingItem = i;
+                        CurrentProcessingItem = i + 1;
                         FinalProgress = FinalProgress + 1;
 
                         BackWorker.ReportProgress((100 * FinalProgress) / BackWorkerConversionProgressCount);
@@ -1407,6 +1407,7 @@ namespace PDF2TextConverter
                         }
 
                         CurrentProcessingFile = Source[FileCurrentCounter];
+                        CurrentProcessingItem = FileCurrentCounter + 1;
                         FinalProgress = FinalProgress + 1;
 
                         BackWorker.ReportProgress((100 * FinalProgress) / BackWorkerConversionProgressCount);
