@@ -14,7 +14,7 @@ using Xunit;
 
 namespace PDF2TextConverter.Tests
 {
-    //Files that the tests convert, made anew in a folder of each test's own...
+    //Files that the tests convert, made anew in a folder of each test's own, and the window that they drive...
     public static class TestFiles
     {
         public static string NewFolder()
