@@ -74,6 +74,11 @@ namespace PDF2TextConverter.Tests
             Assert.Contains("Alpha second page", Text("a.txt"));
             Assert.Contains("Secret text", Text("enc.txt"));
             Assert.Contains("Gamma page", Text("c.txt"));
+
+            //A file named twice leaves the password with the file that it follows...
+            File.Delete(Path.Combine(Out, "enc.txt"));
+            TestFiles.CommandLine(A, A, Encrypted, "-password:user", "/to", Out);
+            Assert.Contains("Secret text", Text("enc.txt"));
         }
 
         [Fact]

@@ -13,8 +13,9 @@ namespace PDF2TextConverter
         public static void WriteToLog()
         {
             // Formation of log-file name template for current session
-            string SessionName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "_" +
-                            DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
+            DateTime Now = DateTime.Now;
+            string SessionName = Now.Year.ToString() + Now.Month.ToString("D2") + Now.Day.ToString("D2") + "_" +
+                            Now.Hour.ToString("D2") + Now.Minute.ToString("D2") + Now.Second.ToString("D2");
 
             // If it is needed creation of directory for log-files
             if (!Directory.Exists(Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "Log files"))

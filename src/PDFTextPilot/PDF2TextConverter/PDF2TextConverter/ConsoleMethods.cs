@@ -105,6 +105,9 @@ namespace PDF2TextConverter
 
                 }
 
+                // Passwords of repeated files are removed with them, so that each password stays with its file
+                for (int i = SourceFiles.Count - 1; i > 0; i--)
+                    if (SourceFiles.IndexOf(SourceFiles[i]) < i) SourceFilesPasswords.RemoveAt(i);
                 RemoveDuplicates(ref SourceFiles);
 
 
@@ -192,6 +195,9 @@ namespace PDF2TextConverter
                         return;
                     }
 
+                    // Passwords of repeated files are removed with them, so that each password stays with its file
+                    for (int i = SourceFiles.Count - 1; i > 0; i--)
+                        if (SourceFiles.IndexOf(SourceFiles[i]) < i) SourceFilesPasswords.RemoveAt(i);
                     RemoveDuplicates(ref SourceFiles);
 
                     List<string> Destination = new List<string>();
@@ -233,7 +239,7 @@ namespace PDF2TextConverter
                 {
 
                     // Number of source files doesn't meet the number of destination files
-                    if (DestList.Count > 1 && DestList.Count != SourceFiles.Count)
+                    if (DestList.Count != SourceFiles.Count)
                     {
                         Console.WriteLine("ERROR: The number of input files doesn't match with the number of output files");
                         LogFileHandler.Errors.Add("ERROR: The number of input files doesn't match with the number of output files");
@@ -295,6 +301,13 @@ namespace PDF2TextConverter
                         return;
                     }
 
+                    // Passwords and output files of repeated files are removed with them, so that each stays with its file
+                    for (int i = SourceFiles.Count - 1; i > 0; i--)
+                        if (SourceFiles.IndexOf(SourceFiles[i]) < i)
+                        {
+                            SourceFilesPasswords.RemoveAt(i);
+                            DestList.RemoveAt(i);
+                        }
                     RemoveDuplicates(ref SourceFiles);
 
                     List<string> Destination = new List<string>();
@@ -437,8 +450,9 @@ namespace PDF2TextConverter
                     // Converting all PDFs into one text file
 
                     //Formation of string for file, that will contain extracted text
-                    string SessionName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "_" +
-                                    DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
+                    DateTime Now = DateTime.Now;
+                    string SessionName = Now.Year.ToString() + Now.Month.ToString("D2") + Now.Day.ToString("D2") + "_" +
+                                    Now.Hour.ToString("D2") + Now.Minute.ToString("D2") + Now.Second.ToString("D2");
 
                     StreamWriter sw = new StreamWriter(strPathDirectory + "Extracted text (" + SessionName + ").txt");
 
