@@ -223,6 +223,8 @@ namespace PDF2TextConverter.Tests
             Button("ConvertButton").PerformClick();
             TestFiles.WaitFor(() => Program.CurrentProcessingFile != null);
             Button("StopButton").PerformClick();
+            //A file added before the current one is done leaves the conversion's own list alone...
+            Drop(B);
             TestFiles.WaitFor(() => Button("ConvertButton").Visible);
 
             Assert.Equal("Conversion has been aborted. You can start this procedure again.", Window.Controls["MainFormToolStripStatusLabel"].Text);
@@ -270,9 +272,9 @@ namespace PDF2TextConverter.Tests
             Window.MainFormToolStripLogoLabel_Click(Window, EventArgs.Empty);
             Assert.Equal("http://www.freewelvitor.com/", TestFiles.Opened(2)[1]);
 
-            List<Form> Shown = TestFiles.AcceptNextDialog();
+            string[] About = null;
+            TestFiles.AcceptNextDialog(Dialog => About = Dialog.Controls.Cast<Control>().Select(c => c.Text).ToArray());
             TestFiles.Menu(Window, "Help", "About").PerformClick();
-            string[] About = Shown.Single().Controls.Cast<Control>().Select(c => c.Text).ToArray();
             Assert.Contains("Free PDF to Text Converter", About);
             Assert.Contains("©WelviTor.com", About);
 

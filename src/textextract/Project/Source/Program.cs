@@ -105,7 +105,7 @@ namespace PDF2TextConverter
             Busy = true;
             Abort = false;
             ConvertedFilesList.Clear();
-            ConvertFiles(SourceFiles, SourceFilesPasswords, AllToOne, DestinationPath, ConvertedFilesList);
+            ConvertFiles(new List<string>(SourceFiles), new List<string>(SourceFilesPasswords), AllToOne, DestinationPath, ConvertedFilesList);
         }
 
         public void BackWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -194,7 +194,7 @@ namespace PDF2TextConverter
             ListViewItem Item;
 
             for (int i = 0; i < DroppedFiles.Length; i++)
-                if (Path.GetExtension(DroppedFiles.GetValue(i).ToString()) == ".pdf" && File.Exists(DroppedFiles.GetValue(i).ToString()))
+                if (Path.GetExtension(DroppedFiles.GetValue(i).ToString()).ToLower() == ".pdf" && File.Exists(DroppedFiles.GetValue(i).ToString()))
                 {
                     SourceFiles.Add(DroppedFiles.GetValue(i).ToString());
                     RemoveDuplicates(ref SourceFiles);
@@ -978,6 +978,7 @@ namespace PDF2TextConverter
             AboutForm.StartPosition = FormStartPosition.CenterParent;
             AboutForm.TopLevel = true;
             AboutForm.ShowDialog();
+            AboutForm.Dispose();
         }
 
         public void ContentsMenuItem_Click(Object who, EventArgs e)
@@ -1393,7 +1394,8 @@ namespace PDF2TextConverter
                 else
                 {
                     string CurrentDate;
-                    CurrentDate = System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month + System.DateTime.Now.Day + "_" + System.DateTime.Now.Hour + System.DateTime.Now.Minute + System.DateTime.Now.Second;
+                    DateTime Now = System.DateTime.Now;
+                    CurrentDate = Now.Year.ToString() + Now.Month.ToString("D2") + Now.Day.ToString("D2") + "_" + Now.Hour.ToString("D2") + Now.Minute.ToString("D2") + Now.Second.ToString("D2");
 
                     StreamWriter MultipleFilesToOneSW = new StreamWriter(DestinationPath + "Extracted text" + " (" + CurrentDate + ").txt");
 
