@@ -111,12 +111,9 @@ namespace PDF2TextConverter
                 RemoveDuplicates(ref SourceFiles);
 
 
-                List<string> Destination = new List<string>();
                 string strPathDirectory = DestList[0] + Path.DirectorySeparatorChar;
                 PDFMosaic.PDFDocument PDFDocument;
                 FileInfo FileInfo;
-
-                Destination.Clear();
 
 
                 // Saving all PDFs into destination folder as multiple text-files
@@ -127,7 +124,6 @@ namespace PDF2TextConverter
                         PDFDocument = new PDFMosaic.PDFDocument(SourceFiles[i], SourceFilesPasswords[i]);
                         FileInfo = new FileInfo(SourceFiles[i]);
                         PDFDocument.SaveAsText(strPathDirectory + Path.GetFileNameWithoutExtension(FileInfo.FullName) + ".txt");
-                        Destination.Add(strPathDirectory + Path.GetFileNameWithoutExtension(FileInfo.FullName) + ".txt");
 
                         Console.WriteLine("Text from \"" + SourceFiles[i] + "\" has been successfully extracted...");
                         LogFileHandler.Result.Add("Text from \"" + SourceFiles[i] + "\" has been successfully extracted...");
@@ -157,7 +153,7 @@ namespace PDF2TextConverter
                         {
                             using (FileStream fs = new FileStream(FileName, FileMode.Create, FileAccess.Write))
                             {
-                                fs.WriteByte(Convert.ToByte(255));
+                                fs.WriteByte(0xff);
                             }
 
                             if (File.Exists(FileName))
@@ -200,10 +196,6 @@ namespace PDF2TextConverter
                         if (SourceFiles.IndexOf(SourceFiles[i]) < i) SourceFilesPasswords.RemoveAt(i);
                     RemoveDuplicates(ref SourceFiles);
 
-                    List<string> Destination = new List<string>();
-
-                    Destination.Clear();
-
                     StreamWriter sw = new StreamWriter(DestList[0]);
 
 
@@ -232,8 +224,6 @@ namespace PDF2TextConverter
 
                     sw.Close();
 
-                    Destination.Add(DestList[0]);
-
                 }
                 else
                 {
@@ -260,7 +250,7 @@ namespace PDF2TextConverter
                         {
                             using (FileStream fs = new FileStream(FileName, FileMode.Create, FileAccess.Write))
                             {
-                                fs.WriteByte(Convert.ToByte(255));
+                                fs.WriteByte(0xff);
                             }
 
                             if (File.Exists(FileName))
@@ -310,10 +300,6 @@ namespace PDF2TextConverter
                         }
                     RemoveDuplicates(ref SourceFiles);
 
-                    List<string> Destination = new List<string>();
-
-                    Destination.Clear();
-
 
                     // Conversion of separate PDFs into separate text-files
                     for (int i = 0; i < SourceFiles.Count; i++)
@@ -324,7 +310,6 @@ namespace PDF2TextConverter
                             PDFMosaic.PDFDocument PDFDocument = new PDFMosaic.PDFDocument(SourceFiles[i], SourceFilesPasswords[i]);
 
                             PDFDocument.SaveAsText(DestList[i]);
-                            Destination.Add(DestList[i]);
 
                             Console.WriteLine("Text from \"" + SourceFiles[i] + "\" has been successfully extracted...");
                             LogFileHandler.Result.Add("Text from \"" + SourceFiles[i] + "\" has been successfully extracted...");
@@ -333,7 +318,7 @@ namespace PDF2TextConverter
                         {
                             Console.WriteLine("ERROR: Cannot process the file: \"" + SourceFiles[i] + "\". File may be corrupted or the password is wrong!");
                             LogFileHandler.Errors.Add("ERROR: Cannot process the file: \"" + SourceFiles[i] + "\". File may be corrupted or the password is wrong!");
-                        };
+                        }
 
                     }
 
@@ -414,11 +399,8 @@ namespace PDF2TextConverter
 
                 RemoveDuplicates(ref SourceFiles);
 
-                List<string> Destination = new List<string>();
                 string strPathDirectory = DestinationFolderName + Path.DirectorySeparatorChar;
 
-
-                Destination.Clear();
 
                 if (AllToOne == false)
                 {
@@ -430,7 +412,6 @@ namespace PDF2TextConverter
                             PDFMosaic.PDFDocument PDFDocument = new PDFMosaic.PDFDocument(FileName);
                             FileInfo FileInfo = new FileInfo(FileName);
                             PDFDocument.SaveAsText(strPathDirectory + Path.GetFileNameWithoutExtension(FileInfo.FullName) + ".txt");
-                            Destination.Add(strPathDirectory + Path.GetFileNameWithoutExtension(FileInfo.FullName) + ".txt");
 
                             Console.WriteLine("Text from \"" + FileName + "\" has been successfully extracted...");
                             LogFileHandler.Result.Add("Text from \"" + FileName + "\" has been successfully extracted...");
@@ -477,7 +458,6 @@ namespace PDF2TextConverter
                     }
 
                     sw.Close();
-                    Destination.Add(strPathDirectory + "Extracted text (" + SessionName + ").txt");
                 }
 
                 Console.WriteLine("Text extraction has been completed!");
@@ -491,9 +471,7 @@ namespace PDF2TextConverter
         //Removing of duplicate strings from source list
         public static void RemoveDuplicates(ref List<string> SourceList)
         {
-            List<string> TempList = new List<string>();
-
-            TempList = SourceList.Distinct().ToList();
+            List<string> TempList = SourceList.Distinct().ToList();
             SourceList.Clear();
             SourceList = TempList;
         }
@@ -668,7 +646,6 @@ namespace PDF2TextConverter
                     {
                         if (IsPasswordParameter == true)
                         {
-                            IsPasswordParameter = true;
                             SourceFilesPasswords[SourceFileIterator - 1] = strCommand.Substring(10);
                         }
                         else
