@@ -117,7 +117,6 @@ namespace PDF2TextConverter
 
         public void BackWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            string FileName;
             ListViewItem Item;
             if (Abort == false)
                 MainFormToolStripStatusLabel.Text = "Conversion has been completed. You can start this procedure again.";
@@ -345,8 +344,7 @@ namespace PDF2TextConverter
             {
                 if (IndexOfSelectedItem == 0) return;
 
-                ListViewItem Item1 = new ListViewItem();
-                Item1 = (ListViewItem)SourceFilesListView.Items[IndexOfSelectedItem - 1].Clone();
+                ListViewItem Item1 = (ListViewItem)SourceFilesListView.Items[IndexOfSelectedItem - 1].Clone();
                 SourceFilesListView.Items[IndexOfSelectedItem - 1] = (ListViewItem)SourceFilesListView.Items[IndexOfSelectedItem].Clone();
                 SourceFilesListView.Items[IndexOfSelectedItem] = Item1;
                 SourceFilesListView.Items[IndexOfSelectedItem - 1].Selected = true;
@@ -361,13 +359,11 @@ namespace PDF2TextConverter
             int CurrentIndex;
             for (int i = SourceFilesListView.SelectedIndices.Count - 1; i >= 0; i--)
             {
-                ListViewItem Item = new ListViewItem();
-
                 CurrentIndex = SourceFilesListView.SelectedIndices[i];
 
                 if (CurrentIndex == SourceFilesListView.Items.Count - 1) return;
 
-                Item = (ListViewItem)SourceFilesListView.Items[CurrentIndex + 1].Clone();
+                ListViewItem Item = (ListViewItem)SourceFilesListView.Items[CurrentIndex + 1].Clone();
                 SourceFilesListView.Items[CurrentIndex + 1] = (ListViewItem)SourceFilesListView.Items[CurrentIndex].Clone();
                 SourceFilesListView.Items[CurrentIndex] = Item;
                 SourceFilesListView.Items[CurrentIndex + 1].Selected = true;
@@ -461,8 +457,7 @@ namespace PDF2TextConverter
 
             foreach (ListViewItem Item in SourceFilesListView.Items)
             {
-                string ItemName = Item.Text;
-                SourceFiles.Add(ItemName);
+                SourceFiles.Add(Item.Text);
                 SourceFilesPasswords.Add(Item.Tag.ToString());
             }
 
@@ -1152,25 +1147,25 @@ namespace PDF2TextConverter
 
             AddFilesMenuItem.Text = "Add Files...";
             AddFilesMenuItem.Image = global::PDF2TextConverter.Properties.Resources.add_files;
-            AddFilesMenuItem.ShortcutKeys = ((Keys)((Keys.Control | Keys.O)));
+            AddFilesMenuItem.ShortcutKeys = Keys.Control | Keys.O;
             AddFilesMenuItem.ShowShortcutKeys = true;
             AddFilesMenuItem.Click += new EventHandler(this.AddSourceFilesButton_Click);
 
             AddFolderMenuItem.Text = "Add Folder...";
             AddFolderMenuItem.Image = global::PDF2TextConverter.Properties.Resources.add_folder;
-            AddFolderMenuItem.ShortcutKeys = ((Keys)(Keys.Control | Keys.Shift | Keys.O));
+            AddFolderMenuItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.O;
             AddFolderMenuItem.ShowShortcutKeys = true;
             AddFolderMenuItem.Click += new EventHandler(this.AddSourceFolderButton_Click);
 
             ChangeDestinationFolderMenuItem.Text = "Folder To Save...";
             ChangeDestinationFolderMenuItem.Image = global::PDF2TextConverter.Properties.Resources.save_folder;
-            ChangeDestinationFolderMenuItem.ShortcutKeys = ((Keys)((Keys.Control | Keys.S)));
+            ChangeDestinationFolderMenuItem.ShortcutKeys = Keys.Control | Keys.S;
             ChangeDestinationFolderMenuItem.ShowShortcutKeys = true;
             ChangeDestinationFolderMenuItem.Click += new EventHandler(this.DestinationFolderButton_Click);
 
             ExitMenuItem.Text = "Exit";
             ExitMenuItem.Image = global::PDF2TextConverter.Properties.Resources.program_exit;
-            ExitMenuItem.ShortcutKeys = ((Keys)((Keys.F4 | Keys.Alt)));
+            ExitMenuItem.ShortcutKeys = Keys.F4 | Keys.Alt;
             ExitMenuItem.ShowShortcutKeys = true;
             ExitMenuItem.Click += new EventHandler(this.ExitMenuItem_Click);
 
@@ -1184,7 +1179,7 @@ namespace PDF2TextConverter
 
             ContentsMenuItem.Text = "Contents";
             ContentsMenuItem.Image = global::PDF2TextConverter.Properties.Resources.menu_help;
-            ContentsMenuItem.ShortcutKeys = ((Keys)((Keys.F1)));
+            ContentsMenuItem.ShortcutKeys = Keys.F1;
             ContentsMenuItem.ShowShortcutKeys = true;
             ContentsMenuItem.Click += new EventHandler(this.ContentsMenuItem_Click);
 
@@ -1310,8 +1305,7 @@ namespace PDF2TextConverter
         //Removes duplicates of elements inside List<string>...
         public void RemoveDuplicates(ref List<string> SourceList)
         {
-            List<string> TempList = new List<string>();
-            TempList = SourceList.Distinct().ToList();
+            List<string> TempList = SourceList.Distinct().ToList();
             SourceList.Clear();
             SourceList = TempList;
         }
@@ -1321,7 +1315,6 @@ namespace PDF2TextConverter
         {
             PDFDocument currentPDFDocument;
             FileInfo fileInfo;
-            Thread Converter = Thread.CurrentThread;
             int BackWorkerConversionProgressCount = Source.Count;
             int FinalProgress = 0;
 
@@ -1523,7 +1516,7 @@ namespace PDF2TextConverter
 
                 CurrentPassword = "";
 
-                PasswordForm EnteredPasswordForm = new PasswordForm(SourceFilesListView.SelectedItems[0].Text.ToString());
+                PasswordForm EnteredPasswordForm = new PasswordForm(SourceFilesListView.SelectedItems[0].Text);
                 EnteredPasswordForm.StartPosition = FormStartPosition.CenterParent;
                 EnteredPasswordForm.TopLevel = true;
 
@@ -1534,7 +1527,7 @@ namespace PDF2TextConverter
                     {
                         SourceFilesListView.SelectedItems[0].BackColor = Color.LightGreen;
                         SourceFilesListView.SelectedItems[0].ImageIndex = 0;
-                        SourceFilesListView.SelectedItems[0].Tag = new string(CurrentPassword.ToCharArray());
+                        SourceFilesListView.SelectedItems[0].Tag = CurrentPassword;
                     }
                     else
                         if (IsPasswordCorrect(SourceFilesListView.SelectedItems[0].Text, CurrentPassword) == 1)
