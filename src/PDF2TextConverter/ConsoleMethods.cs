@@ -598,10 +598,10 @@ namespace PDF2TextConverter
                 }
 
                 #endregion
-                #region Command line converter with file and/or folder list
             }
             else
             {
+                #region Command line converter with file and/or folder list
                 // Recognition of main command line commands and correct using of parameters
                 int SourceFileIterator = 0; // SourceFileIterator - to know where source files begin and end
                 bool TargetGot = false;

@@ -1672,7 +1672,7 @@ namespace PDF2TextConverter
                 #endregion
             }
         }
+        #endregion
+        #endregion
     }
-    #endregion
-    #endregion
 }
