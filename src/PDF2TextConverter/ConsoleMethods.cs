@@ -105,10 +105,7 @@ namespace PDF2TextConverter
 
                 }
 
-                // Passwords of repeated files are removed with them, so that each password stays with its file
-                for (int i = SourceFiles.Count - 1; i > 0; i--)
-                    if (SourceFiles.IndexOf(SourceFiles[i]) < i) SourceFilesPasswords.RemoveAt(i);
-                RemoveDuplicates(ref SourceFiles);
+                RemoveDuplicates(ref SourceFiles, SourceFilesPasswords);
 
 
                 string strPathDirectory = DestList[0] + Path.DirectorySeparatorChar;
@@ -191,10 +188,7 @@ namespace PDF2TextConverter
                         return;
                     }
 
-                    // Passwords of repeated files are removed with them, so that each password stays with its file
-                    for (int i = SourceFiles.Count - 1; i > 0; i--)
-                        if (SourceFiles.IndexOf(SourceFiles[i]) < i) SourceFilesPasswords.RemoveAt(i);
-                    RemoveDuplicates(ref SourceFiles);
+                    RemoveDuplicates(ref SourceFiles, SourceFilesPasswords);
 
                     StreamWriter sw = new StreamWriter(DestList[0]);
 
@@ -291,14 +285,7 @@ namespace PDF2TextConverter
                         return;
                     }
 
-                    // Passwords and output files of repeated files are removed with them, so that each stays with its file
-                    for (int i = SourceFiles.Count - 1; i > 0; i--)
-                        if (SourceFiles.IndexOf(SourceFiles[i]) < i)
-                        {
-                            SourceFilesPasswords.RemoveAt(i);
-                            DestList.RemoveAt(i);
-                        }
-                    RemoveDuplicates(ref SourceFiles);
+                    RemoveDuplicates(ref SourceFiles, SourceFilesPasswords, DestList);
 
 
                     // Conversion of separate PDFs into separate text-files
@@ -469,8 +456,13 @@ namespace PDF2TextConverter
 
 
         //Removing of duplicate strings from source list
-        public static void RemoveDuplicates(ref List<string> SourceList)
+        //(and of the entries at the same places in the lists that go with it: passwords, output files)
+        public static void RemoveDuplicates(ref List<string> SourceList, params List<string>[] ItemLists)
         {
+            for (int i = SourceList.Count - 1; i > 0; i--)
+                if (SourceList.IndexOf(SourceList[i]) < i)
+                    foreach (List<string> ItemList in ItemLists) ItemList.RemoveAt(i);
+
             List<string> TempList = SourceList.Distinct().ToList();
             SourceList.Clear();
             SourceList = TempList;
